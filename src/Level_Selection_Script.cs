@@ -75,6 +75,6 @@ public class Level_Selection_Script : MonoBehaviour {
 		Loading_Screen.SetActive (true);
 		yield return new WaitForSeconds (2);
 		admanager.admanager_obj.ad_calling_function ();
-		SceneManager.LoadScene ("Main_Menu");
+		SceneManager.LoadScene ("Menu");
 	}
 }

@@ -122,12 +122,12 @@ public static class Host {
 		} else {
 			var args = words.Skip(1).Select(word => int.TryParse(word, out var number) ? (object)number : word).ToArray();
 			var types = args.Select(arg => arg.GetType()).ToArray();
-			var tapped = components.FirstOrDefault(c => c.GetType().GetMethod(words[0], types) != null);
-			if (tapped == null) {
+			var tapped = components.Select(c => (component: c, method: c.GetType().GetMethod(words[0], types))).FirstOrDefault(t => t.method != null);
+			if (tapped.method == null) {
 				Console.WriteLine("Unknown command: " + line);
 				return;
 			}
-			SceneManager.Guard(() => tapped.GetType().GetMethod(words[0], types).Invoke(tapped, args));
+			SceneManager.Guard(() => tapped.method.Invoke(tapped.component, args));
 		}
 		SceneManager.Frame(0);
 	}

@@ -32,8 +32,10 @@ public class UI_Controller : MonoBehaviour
     {
 
         // The saved level number is 1-based; Update indexes EnemyCounter with it minus one, so
-        // level 3 reads EnemyCounter[2].
-        playerpref = PlayerPrefs.GetInt(Constant.player_pref,0);
+        // level 3 reads EnemyCounter[2]; past the last level it reads the last goal. Each run of a
+        // level counts its hits from zero.
+        playerpref = Mathf.Min(PlayerPrefs.GetInt(Constant.player_pref,0), EnemyCounter.Length);
+        Constant.EnemyCount = 0;
     }
     private void Update()
     {

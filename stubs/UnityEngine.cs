@@ -83,6 +83,10 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 	}
 
+	public static class Mathf {
+		public static int Min(int a, int b) => Math.Min(a, b);
+	}
+
 	public static class PlayerPrefs {
 		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var value) ? value : defaultValue;

@@ -191,9 +191,10 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Restart_restores_time_and_reloads_the_level_after_the_loading_panel_and_the_ad()
+	public void Restart_restores_time_and_reloads_the_level_from_zero_hits_after_the_loading_panel_and_the_ad()
 	{
-		Open(1, "Sniper_GamePlay");
+		Open(2, "Sniper_GamePlay");
+		Host.Run("hit");
 		Host.Run("pause_panel_function");
 		Forget();
 		Host.Run("restart_button_function");
@@ -203,10 +204,11 @@ public class GameTests {
 		Assert.Contains("Unity ad shown", output.ToString());
 		Assert.Equal("Sniper_GamePlay", SceneManager.current);
 		Showing(false, "UICamera loading_panel pause_panel");
+		Assert.Equal("0  / 2", Counter());
 	}
 
 	[Fact]
-	public void Next_raises_the_stored_level_and_reloads_with_the_next_level()
+	public void Next_raises_the_stored_level_and_reloads_with_the_next_level_or_the_last()
 	{
 		Open(1, "Sniper_GamePlay");
 		Host.Run("Next_button_function");
@@ -214,6 +216,11 @@ public class GameTests {
 		Assert.Equal(2, Stored());
 		Showing(true, "Level_2");
 		Assert.Equal("0  / 2", Counter());
+		Open(8, "Sniper_GamePlay");
+		Host.Run("Next_button_function");
+		Host.Run("wait 3");
+		Showing(true, "Level_8");
+		Assert.Equal("0  / 8", Counter());
 	}
 
 	[Theory]

@@ -30,8 +30,8 @@ public class admanager : MonoBehaviour {
 	public void RequestBanner ()
 	{
 		print ("banner function");
-		string adUnitwed = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
-		bannerView = new BannerView(adUnitwed, AdSize.Banner, AdPosition.Top);
+		string adUnitId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
+		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd (request);
@@ -41,9 +41,9 @@ public class admanager : MonoBehaviour {
 	public void RequestInterstitial ()
 	{
 		print ("interstitial function");
-		string adUnitdone = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
+		string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 
-		interstitial = new InterstitialAd (adUnitdone);
+		interstitial = new InterstitialAd (adUnitId);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		interstitial.LoadAd (request);
 	}
@@ -57,7 +57,6 @@ public class admanager : MonoBehaviour {
 	}
 	public void ShowRewardedVideo()
 	{
-		ShowOptions options = new ShowOptions ();
 		Advertisement.Show ();
 	}
 	public void ShowcompleteRewardedVideo()

@@ -50,7 +50,7 @@ public class level_handler : MonoBehaviour {
 			Marine.transform.position = Marine_SpawnPos.transform.position;
 		}
 		// The objective text comes from the inspector string, not from the level number.
-		Objective_Text.text = ObjText_value.ToString ();
+		Objective_Text.text = ObjText_value;
 		SniperPlayer.SetActive (true);
 		SniperPlayer.transform.position = SniperPlayer_SpawnPos.transform.position;
 	}

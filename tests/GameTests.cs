@@ -1,4 +1,4 @@
-// One test a job, through the host's scenes and player loop; each asserts what the player sees.
+// Tests through the host's scenes and player loop; each asserts what the player sees.
 using System;
 using System.IO;
 using GoogleMobileAds.Api;
